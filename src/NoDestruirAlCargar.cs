@@ -134,15 +134,14 @@ public class NoDestruirAlCargar : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns 0 when muted or at zero volume, and volFX otherwise. Muting also writes 0 into volFX
-    /// itself, so it stays 0 after mute is cleared until a new value is assigned.
+    /// Returns 0 when muted or at zero volume, and volFX otherwise. Muting leaves volFX itself as
+    /// it is, so the setting comes back when mute is cleared.
     /// </summary>
     public float VolumenFXActual()
     {
         if (volFX == 0 || muteAll)
         {
-            volFX = 0;
-            return volFX;
+            return 0;
         }
         else
         {

@@ -41,6 +41,7 @@ public class OpcionesGenerales : MonoBehaviour
 
 		// Opening this screen marks setup as done on its own, before anything is saved.
 		PlayerPrefs.SetInt("firstExecutionINT", 1);
+		persistenteSCRIPT.firstExecutionINT = 1;
 
         // The sliders show the in-memory values, which on a first run are 1.
         volMusFLOAT = volMusGO.GetComponent<Slider>();
@@ -70,6 +71,7 @@ public class OpcionesGenerales : MonoBehaviour
             PlayerPrefs.SetFloat("volFX", persistenteSCRIPT.volFX);
 
 			PlayerPrefs.SetInt("firstExecutionINT", 1);
+			persistenteSCRIPT.firstExecutionINT = 1;
 
             persistenteSCRIPT.muteAll = muteAllBOOL.isOn;
             if(muteAllBOOL.isOn)

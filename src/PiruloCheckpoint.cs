@@ -16,7 +16,7 @@ public class PiruloCheckpoint : MonoBehaviour
     Vector3 originalPos;
     //Float
     public float respawnPosY;
-    float angle = 540.0f;
+    float angle = 360.0f;
     float speed = 6.0f;
     //Text
     Text textoCheckPoint;
@@ -57,11 +57,10 @@ public class PiruloCheckpoint : MonoBehaviour
             StartCoroutine("Rotate");
             piruloIsActive = true;
 
-            // respawnPosY is 2 units above the checkpoint, while respawnPos uses its exact
-            // position.
+            // The player comes back 2 units above the checkpoint.
             respawnPosY = (transform.position.y + 2);
 
-            respawnPos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+            respawnPos = new Vector3(transform.position.x, respawnPosY, transform.position.z);
         }
         else if (collider.tag == "Player" && piruloIsActive)
         {
@@ -71,8 +70,8 @@ public class PiruloCheckpoint : MonoBehaviour
 
     /// <summary>
     /// Each frame adds SmoothStep(0,1,speed*dt) of the turn. At 60 fps that is about 0.028, so
-    /// around 36 frames. The last step can pass 1, so the end rotation is set to start + 540°, an
-    /// odd number of half turns.
+    /// around 36 frames. The last step can pass 1, so the end rotation is set to start + 360°, one
+    /// whole turn.
     /// </summary>
     public IEnumerator Rotate()
     {
