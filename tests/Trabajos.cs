@@ -104,7 +104,9 @@ public class Trabajos : IDisposable
         Assert.Equal(Color.gray.ToString(), Show("volFXTXT.Text.color"));
         Assert.Equal("False", Show("changeJoyPosBTN.Button.interactable"));
 
-        Run("call OpcionesGenerales.OpcionesGenerales.saveOptions false", "call OpcionesGenerales.OpcionesGenerales.resetOptions true");
+        Run("call OpcionesGenerales.OpcionesGenerales.saveOptions false");
+        Assert.Equal("1", Pref("volFX"));
+        Run("call OpcionesGenerales.OpcionesGenerales.resetOptions true");
         Assert.Equal("", Pref("volFX"));
         Run("call OpcionesGenerales.OpcionesGenerales.saveOptions true", "call OpcionesGenerales.OpcionesGenerales.resetOptions false");
         Assert.Equal("0.4", Pref("volFX"));
