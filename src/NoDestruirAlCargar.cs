@@ -45,11 +45,13 @@ public class NoDestruirAlCargar : MonoBehaviour
 
     void Awake()
     {
-        // Only the first instance is kept and marked to survive loads. A later copy is destroyed
-        // at the end of this frame.
+        // Only the first instance is kept and marked to survive loads. A later copy is hidden at
+        // once, so no script finds it by tag, destroyed at the end of this frame and reads nothing.
         if (instance != null)
         { //Si la instancia no es nula, destruyen el objeto que no es el que guarda la info. Independientemente de que estemos usando Singleton Pattern o no.
+            gameObject.SetActive(false);
             Destroy(gameObject);
+            return;
         }
         else
         {

@@ -44,6 +44,10 @@ public class Trabajos : IDisposable
         Assert.Equal("1", Show("Persistente.NoDestruirAlCargar.vidasRestantes"));
         UnityEngine.Object.Destroy(GameObject.FindGameObjectWithTag("Persistente"));
         Assert.Null(GameObject.FindGameObjectWithTag("Persistente"));
+
+        // La copia no vuelve a escribir los volúmenes que Reset quitó.
+        Run("load OpcionesGenerales", "call OpcionesGenerales.OpcionesGenerales.resetOptions true", "load menu");
+        Assert.Equal("", Pref("volFX"));
     }
 
     [Fact]
