@@ -198,7 +198,9 @@ public class Player : MonoBehaviour {
 					jumpQty = 0;
 				}
 			}
-		    velocity.y = maxJumpVelocity;
+			else {
+		    	velocity.y = maxJumpVelocity;
+			}
 		    jumpQty += 1;
 
 		}

@@ -184,8 +184,10 @@ public class Trabajos : IDisposable
         Run("frames 10");
         Assert.Equal("True", Show("Player.Controller2D.collisions.right"));
         Assert.InRange(alto - Y("Player"), 0.1f, 1f);
+        alto = Y("Player");
         Run("touch Jump", "frames 5");
         Assert.True(X("Player") < 9.2f);
+        Assert.InRange(Y("Player") - alto, 0f, 1f); // wallJumpOff.y, no el salto entero
 
         Run("touch Horizontal 0", "load 1-1", "set Player.Transform.position -5 0.5 0", "frames 5", "touch Jump");
         float techo = 0;
