@@ -55,8 +55,8 @@ public class Opciones : MonoBehaviour
         attackOptPos = persistenteSCRIPT.attackPos;
         attackOptPosGO.transform.position = attackOptPos;
 
-		// Writes back whatever Awake read, so the key exists once this screen opens. On a first
-		// run it is still 0.
+		// Writes back the value in memory, which OpcionesGenerales keeps in step with prefs, so the
+		// key exists once this screen opens. Until setup is done it is still 0.
 		PlayerPrefs.SetInt ("firstExecutionINT", persistenteSCRIPT.firstExecutionINT); //Esto es para que, si el juego se ejecuta por primera vez, se guarde en los Prefs.
     }
 
