@@ -17,12 +17,12 @@ public class SemiTransparent : MonoBehaviour {
 		// collisions.
 		rigidBody2D.isKinematic = true;
 		boxCollider2D.isTrigger = true;
+		// Alpha is captured once, before any fade to 0.3, and put back when the player leaves.
+		alphaInicial = GetComponent<SpriteRenderer>().color.a;
 	}
 
  	void OnTriggerEnter2D(Collider2D collider) {
 	Color customColor = GetComponent<SpriteRenderer>().color;
-	// Alpha is captured on every enter before the fade to 0.3 and put back when the player leaves.
-	alphaInicial =  customColor.a;
 		if (collider.tag == "Player")
 		{
     	customColor.a = 0.3f;
