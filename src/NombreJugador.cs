@@ -11,13 +11,13 @@ public class NombreJugador : MonoBehaviour
 
     /// <summary>
     /// Needs an object tagged "Persistente" in the scene. Shows the saved name, or the placeholder
-    /// text when the name is null.
+    /// text when no name is saved (prefs give an empty string).
     /// </summary>
     void Start()
     {
         persistenteGO = GameObject.FindGameObjectWithTag("Persistente");
         persistenteSCRIPT = persistenteGO.GetComponent<NoDestruirAlCargar>();
-        if (persistenteSCRIPT.playerNameSTR == null)
+        if (string.IsNullOrEmpty(persistenteSCRIPT.playerNameSTR))
         {
             playerName.text = "Escribe aquí tu nombre";
         }
