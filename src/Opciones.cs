@@ -24,7 +24,7 @@ public class Opciones : MonoBehaviour
     /// <summary>
     /// Left at its default (0,0,0) and used only as the "unset" value.
     /// </summary>
-    Vector3 mundo;
+    Vector3 vacio;
 
     void Start()
     {
@@ -32,17 +32,17 @@ public class Opciones : MonoBehaviour
         persistenteSCRIPT = persistenteGO.GetComponent<NoDestruirAlCargar>();
 
         //Si la posición es (0,0,0) setear la original.
-        if (persistenteSCRIPT.joystickPos == mundo)
+        if (persistenteSCRIPT.joystickPos == vacio)
         {
             // An unset position takes the button's place in the scene layout, which acts as the
             // default.
             persistenteSCRIPT.joystickPos = joystickOptPosGO.transform.position;
         }
-        if (persistenteSCRIPT.jumpPos == mundo)
+        if (persistenteSCRIPT.jumpPos == vacio)
         {
             persistenteSCRIPT.jumpPos = jumpOptPosGO.transform.position;
         }
-        if (persistenteSCRIPT.attackPos == mundo)
+        if (persistenteSCRIPT.attackPos == vacio)
         {
             persistenteSCRIPT.attackPos = attackOptPosGO.transform.position;
         }

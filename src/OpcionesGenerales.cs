@@ -12,14 +12,14 @@ public class OpcionesGenerales : MonoBehaviour
     NoDestruirAlCargar persistenteSCRIPT;
     //Sliders
     public GameObject volMusGO;
-    private Slider volMusFLOAT;
+    private Slider volMusSLIDER;
     public GameObject volFXGO;
-    private Slider volFXFLOAT;
+    private Slider volFXSLIDER;
     //Toggles
     public GameObject useJoystickGO;
-    private Toggle useJoystickBOOL;
+    private Toggle useJoystickTOGGLE;
     public GameObject muteAllGO;
-    private Toggle muteAllBOOL;
+    private Toggle muteAllTOGGLE;
     //Text
     public Text volMusTXT;
     public Text volFXTXT;
@@ -44,17 +44,17 @@ public class OpcionesGenerales : MonoBehaviour
 		persistenteSCRIPT.firstExecutionINT = 1;
 
         // The sliders show the in-memory values, which on a first run are 1.
-        volMusFLOAT = volMusGO.GetComponent<Slider>();
-        volMusFLOAT.value = persistenteSCRIPT.volMus;
+        volMusSLIDER = volMusGO.GetComponent<Slider>();
+        volMusSLIDER.value = persistenteSCRIPT.volMus;
 
-        volFXFLOAT = volFXGO.GetComponent<Slider>();
-        volFXFLOAT.value = persistenteSCRIPT.volFX;
+        volFXSLIDER = volFXGO.GetComponent<Slider>();
+        volFXSLIDER.value = persistenteSCRIPT.volFX;
 
-        muteAllBOOL = muteAllGO.GetComponent<Toggle>();
-        muteAllBOOL.isOn = persistenteSCRIPT.muteAll;
+        muteAllTOGGLE = muteAllGO.GetComponent<Toggle>();
+        muteAllTOGGLE.isOn = persistenteSCRIPT.muteAll;
 
-        useJoystickBOOL = useJoystickGO.GetComponent<Toggle>();
-        useJoystickBOOL.isOn = persistenteSCRIPT.useJoystick;
+        useJoystickTOGGLE = useJoystickGO.GetComponent<Toggle>();
+        useJoystickTOGGLE.isOn = persistenteSCRIPT.useJoystick;
     }
 
     /// <summary>
@@ -64,23 +64,23 @@ public class OpcionesGenerales : MonoBehaviour
     {
         if (bol)
         {
-            persistenteSCRIPT.volMus = volMusFLOAT.value;
+            persistenteSCRIPT.volMus = volMusSLIDER.value;
             PlayerPrefs.SetFloat("volMus", persistenteSCRIPT.volMus);
 
-            persistenteSCRIPT.volFX = volFXFLOAT.value;
+            persistenteSCRIPT.volFX = volFXSLIDER.value;
             PlayerPrefs.SetFloat("volFX", persistenteSCRIPT.volFX);
 
 			PlayerPrefs.SetInt("firstExecutionINT", 1);
 			persistenteSCRIPT.firstExecutionINT = 1;
 
-            persistenteSCRIPT.muteAll = muteAllBOOL.isOn;
-            if(muteAllBOOL.isOn)
+            persistenteSCRIPT.muteAll = muteAllTOGGLE.isOn;
+            if(muteAllTOGGLE.isOn)
                 PlayerPrefs.SetInt("muteAll", 1);
             else
                 PlayerPrefs.SetInt("muteAll", 0);
 
-            persistenteSCRIPT.useJoystick = useJoystickBOOL.isOn;
-            if(useJoystickBOOL.isOn)
+            persistenteSCRIPT.useJoystick = useJoystickTOGGLE.isOn;
+            if(useJoystickTOGGLE.isOn)
 				PlayerPrefs.SetInt("useJoystick", 1);
             else
 				PlayerPrefs.SetInt("useJoystick", 0);
@@ -118,14 +118,14 @@ public class OpcionesGenerales : MonoBehaviour
     /// </summary>
     public void Update()
     {
-        if(!muteAllBOOL.isOn)
+        if(!muteAllTOGGLE.isOn)
         {
-            volMusFLOAT.interactable = true;
+            volMusSLIDER.interactable = true;
             volMusTXT.color = Color.black;
             volMusBG.color = Color.white;
             volMusFill.color = new Color(0.4f, 1f, 0.3f, 1f);
             volMusHandle.color = new Color(0.4f, 1f, 0.3f, 1f);
-            volFXFLOAT.interactable = true;
+            volFXSLIDER.interactable = true;
             volFXTXT.color = Color.black;
             volFXHandle.color = new Color(0.4f, 1f, 0.3f, 1f);
             volFXBG.color = Color.white;
@@ -133,12 +133,12 @@ public class OpcionesGenerales : MonoBehaviour
         }
         else
         {
-            volMusFLOAT.interactable = false;
+            volMusSLIDER.interactable = false;
             volMusTXT.color = Color.gray;
             volMusBG.color = new Color(0.9f, 0.9f, 0.9f, 1f);
             volMusFill.color = Color.gray;
             volMusHandle.color = Color.gray;
-            volFXFLOAT.interactable = false;
+            volFXSLIDER.interactable = false;
             volFXTXT.color = Color.gray;
             volFXHandle.color = Color.gray;
             volFXBG.color = new Color(0.9f, 0.9f, 0.9f, 1f);
@@ -146,7 +146,7 @@ public class OpcionesGenerales : MonoBehaviour
         }
 
         // The joystick position button is enabled only while the joystick toggle is off.
-        if(!useJoystickBOOL.isOn)
+        if(!useJoystickTOGGLE.isOn)
         {
             changeJoyPosBTN.interactable = true;
             changeJoyPosTXT.color = Color.black;

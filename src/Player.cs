@@ -55,7 +55,7 @@ public class Player : MonoBehaviour {
 	float fireRate = 0.5F;
 	private float nextFire = 0;
 
-	GameObject scriptPirulo;
+	GameObject piruloGO;
 	PiruloCheckpoint piruloCheckPoint;
     
     GameObject persistenteGO;
@@ -75,8 +75,8 @@ public class Player : MonoBehaviour {
 		position = transform.position;
 		controller = GetComponent<Controller2D> ();
 		
-		scriptPirulo = GameObject.Find("pirulo-guardado-alto");
-		piruloCheckPoint = scriptPirulo.GetComponent<PiruloCheckpoint>();
+		piruloGO = GameObject.Find("pirulo-guardado-alto");
+		piruloCheckPoint = piruloGO.GetComponent<PiruloCheckpoint>();
 		
 		VidasActuales(false);
 
