@@ -35,7 +35,7 @@ public class NombreJugador : MonoBehaviour
     {
         if (playerName.text != "Escribe aquí tu nombre")
         {
-            persistenteSCRIPT.playerNameSTR = playerName.text.ToString();
+            persistenteSCRIPT.playerNameSTR = playerName.text;
 			PlayerPrefs.SetString ("nombreJugador", persistenteSCRIPT.playerNameSTR);
         }
         else

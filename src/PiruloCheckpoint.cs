@@ -58,7 +58,7 @@ public class PiruloCheckpoint : MonoBehaviour
             piruloIsActive = true;
 
             // The player comes back 2 units above the checkpoint.
-            respawnPosY = (transform.position.y + 2);
+            respawnPosY = transform.position.y + 2;
 
             respawnPos = new Vector3(transform.position.x, respawnPosY, transform.position.z);
         }

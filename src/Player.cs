@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
 
 [RequireComponent (typeof (Controller2D))]
 public class Player : MonoBehaviour {
@@ -103,8 +104,8 @@ public class Player : MonoBehaviour {
 			if (transform.position.y <= -30 && totalVidas > 0 || muerte && totalVidas > 0 ){
 				source.PlayOneShot(playerDeath, persistenteSCRIPT.VolumenFXActual()); //un sonido chido de muerte
 				vidasActuales--;
-				vidas_texto.text = (vidasActuales).ToString();
-				persistenteSCRIPT.vidasRestantes = (persistenteSCRIPT.vidasRestantes - 1);
+				vidas_texto.text = vidasActuales.ToString();
+				persistenteSCRIPT.vidasRestantes = persistenteSCRIPT.vidasRestantes - 1;
 				transform.position = piruloCheckPoint.respawnPos;
 			}
 			else if (transform.position.y <= -30 && totalVidas <= 0 || muerte && totalVidas <= 0 ){
@@ -122,7 +123,7 @@ public class Player : MonoBehaviour {
         }
 
 		Vector2 input = new Vector2 (Input.GetAxis ("Horizontal"), Input.GetAxis ("Vertical"));
-		Vector2 inputCross = new Vector2 (UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis("Horizontal"), UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis("Vertical"));
+		Vector2 inputCross = new Vector2 (CrossPlatformInputManager.GetAxis("Horizontal"), CrossPlatformInputManager.GetAxis("Vertical"));
 		// -1 when touching a left wall, 1 otherwise, including when no wall is touched.
 		int wallDirX = (controller.collisions.left) ? -1 : 1;
 		float targetVelocityX;
@@ -174,12 +175,12 @@ public class Player : MonoBehaviour {
 			}
 		}
 
-		if (jumpQty >= 1 && controller.collisions.below == true) {
+		if (jumpQty >= 1 && controller.collisions.below) {
 			jumpQty = 0;
 		}
 
 		// jumpQty <= 1 allows two jumps before landing or sliding again.
-		if ((UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("Jump") && jumpQty <= 1 ) || (Input.GetButtonDown ("Jump") && jumpQty <= 1)) {
+		if ((CrossPlatformInputManager.GetButtonDown("Jump") && jumpQty <= 1 ) || (Input.GetButtonDown ("Jump") && jumpQty <= 1)) {
 			source.PlayOneShot(jumpSound, persistenteSCRIPT.VolumenFXActual()/3); //Sonido del salto del mario chido
 			if (wallSliding) {
 				if (wallDirX == input.x) {
@@ -243,7 +244,7 @@ public class Player : MonoBehaviour {
 		        // leftover burgers.
 		        int hambTotal = int.Parse(hamburgesasActuales.text);
 				hambTotal--;
-				hamburgesasActuales.text = (hambTotal).ToString();
+				hamburgesasActuales.text = hambTotal.ToString();
 				    
 				persistenteSCRIPT.hambRestantes = hambTotal;
 		        

@@ -16,7 +16,7 @@ public class TotalPuntos : MonoBehaviour {
 
         // Example: subtotal 1000, time 37.8 gives 74, 2 burgers 20, 3 lives 30, 4 enemies 40,
         // total 1164. The result is saved for the final screen.
-        text.text = ((int.Parse(persistenteSCRIPT.puntosSTR) + ((int)persistenteSCRIPT.tiempoRestante * 2) + (persistenteSCRIPT.hambRestantes * 10) + (persistenteSCRIPT.vidasRestantes * 10) + (persistenteSCRIPT.enemigosDestruidos * 10))).ToString();
+        text.text = (int.Parse(persistenteSCRIPT.puntosSTR) + ((int)persistenteSCRIPT.tiempoRestante * 2) + (persistenteSCRIPT.hambRestantes * 10) + (persistenteSCRIPT.vidasRestantes * 10) + (persistenteSCRIPT.enemigosDestruidos * 10)).ToString();
         persistenteSCRIPT.totalPuntos = int.Parse(text.text);
 
 

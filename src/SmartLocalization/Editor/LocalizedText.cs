@@ -27,7 +27,7 @@ namespace SmartLocalization.Editor
 		void OnDestroy()
 		{
 			// Checked so the handler is only removed while a manager still exists during teardown.
-			if (LanguageManager.HasInstance == true)
+			if (LanguageManager.HasInstance)
 			{
 				// Remove language delegate
 				LanguageManager.Instance.OnChangeLanguage -= new ChangeLanguageEventHandler(OnChangeLanguage);
