@@ -56,7 +56,6 @@ public class NoDestruirAlCargar : MonoBehaviour
         else
         {
             instance = this;//Esto se ejecuta para la primera instancia solo
-            DontDestroyOnLoad(gameObject);
         }
 
         DontDestroyOnLoad(gameObject); //Es el primer objeto que se crea y nunca se destruye.
@@ -90,34 +89,24 @@ public class NoDestruirAlCargar : MonoBehaviour
             useJoystick = false;
 
         playerNameSTR = PlayerPrefs.GetString("nombreJugador");
-        if(playerNameSTR != "Escribe tu nombre aquí")
-            playerNameSTR = PlayerPrefs.GetString("nombreJugador");
-        else
-            playerNameSTR = playerNameSTR;
 
         // A non-zero position already set on the component wins. Only an all-zero one is loaded
         // from prefs, where missing keys give 0, so it stays zero for Opciones to fill in.
-        if(joystickPos != vacio)
-            joystickPos = joystickPos;
-        else
+        if(joystickPos == vacio)
         {
             joystickPos.x = PlayerPrefs.GetFloat("joystickPos.x");
             joystickPos.y = PlayerPrefs.GetFloat("joystickPos.y");
             joystickPos.z = PlayerPrefs.GetFloat("joystickPos.z");
         }
 
-        if(jumpPos != vacio)
-            jumpPos = jumpPos;
-        else
+        if(jumpPos == vacio)
         {
             jumpPos.x = PlayerPrefs.GetFloat("jumpPos.x");
             jumpPos.y = PlayerPrefs.GetFloat("jumpPos.y");
             jumpPos.z = PlayerPrefs.GetFloat("jumpPos.z");
         }
 
-        if(attackPos != vacio)
-            attackPos = attackPos;
-        else
+        if(attackPos == vacio)
         {
             attackPos.x = PlayerPrefs.GetFloat("attackPos.x");
             attackPos.y = PlayerPrefs.GetFloat("attackPos.y");
@@ -147,7 +136,6 @@ public class NoDestruirAlCargar : MonoBehaviour
         }
         else
         {
-            volFX = volFX;
             return volFX;
         }
     }

@@ -89,9 +89,6 @@ public class Opciones : MonoBehaviour
 
 			PlayerPrefs.SetInt("firstExecutionINT", persistenteSCRIPT.firstExecutionINT); //Esto es para que, si el juego se ejecuta por primera vez, se guarde en los Prefs.
         }
-        else
-        {
-        }
     }
 
     /// <summary>

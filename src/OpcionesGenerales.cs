@@ -85,9 +85,6 @@ public class OpcionesGenerales : MonoBehaviour
             else
 				PlayerPrefs.SetInt("useJoystick", 0);
         }
-        else
-        {
-        }
     }
 
     /// <summary>

@@ -62,9 +62,6 @@ public class PiruloCheckpoint : MonoBehaviour
 
             respawnPos = new Vector3(transform.position.x, respawnPosY, transform.position.z);
         }
-        else if (collider.tag == "Player" && piruloIsActive)
-        {
-        }
     }
 
 

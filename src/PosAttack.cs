@@ -10,9 +10,7 @@ public class PosAttack : MonoBehaviour {
 		persistenteGO = GameObject.FindGameObjectWithTag("Persistente");
 		persistenteSCRIPT = persistenteGO.GetComponent<NoDestruirAlCargar>();
 		// A zero vector means no saved position, so the scene's own placement stays.
-		if(persistenteSCRIPT.attackPos == vacio){
-			transform.position = transform.position;
-		}else{
+		if(persistenteSCRIPT.attackPos != vacio){
 			transform.position = persistenteSCRIPT.attackPos;
 		}
 	}

@@ -11,9 +11,7 @@ public class PosJoystick : MonoBehaviour {
 		persistenteGO = GameObject.FindGameObjectWithTag("Persistente");
 		persistenteSCRIPT = persistenteGO.GetComponent<NoDestruirAlCargar>();
 		// A zero vector means nothing was saved, so the joystick keeps its placement in the scene.
-		if(persistenteSCRIPT.joystickPos == vacio){
-			transform.position = transform.position;
-		}else{
+		if(persistenteSCRIPT.joystickPos != vacio){
 			transform.position = persistenteSCRIPT.joystickPos;
 		}
 	}

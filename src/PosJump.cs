@@ -10,9 +10,7 @@ public class PosJump : MonoBehaviour {
 		persistenteGO = GameObject.FindGameObjectWithTag("Persistente");
 		persistenteSCRIPT = persistenteGO.GetComponent<NoDestruirAlCargar>();
 		// Keeps the scene placement unless a non-zero position was saved.
-		if(persistenteSCRIPT.jumpPos == vacio){
-			transform.position = transform.position;
-		}else{
+		if(persistenteSCRIPT.jumpPos != vacio){
 			transform.position = persistenteSCRIPT.jumpPos;
 		}
 	}
