@@ -7,8 +7,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, driven through the start's commands, then the rules the
-/// jobs rest on. Each starts a fresh launch with empty prefs in a file of its own.
+/// One test for each thing a player does, driven through the start's commands, then the rules
+/// those rest on. Each starts a fresh launch with empty prefs in a file of its own.
 /// </summary>
 public class Trabajos : IDisposable
 {
